@@ -1,0 +1,30 @@
+namespace Configuration.Sdk {
+    using System;
+    using System.IO;
+    using System.Net;
+
+    public class NetworkConfigurationProvider : IConfigurationProvider, IFluentExtension {
+        private readonly IConfigurationProvider configProvider;
+
+        public NetworkConfigurationProvider(Uri configurationUri) {
+            // The download happens once, in the constructor; later lookups read only the temp file
+            // and never see remote changes.
+            var tmp = Path.GetTempFileName();
+
+            using (var wc = new WebClient()) {
+                // A failed download throws here, so no provider instance is created.
+                wc.DownloadFile(configurationUri, tmp);
+            }
+
+            configProvider = new FileConfigurationProvider(tmp);
+        }
+
+        public virtual IAppSetting GetAppSetting(string key) {
+            return configProvider.GetAppSetting(key);
+        }
+
+        public virtual IConnectionString GetConnectionString(string name) {
+            return configProvider.GetConnectionString(name);
+        }
+    }
+}
