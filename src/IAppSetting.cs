@@ -1,0 +1,7 @@
+namespace Configuration {
+    public interface IAppSetting {
+        string Key { get; }
+
+        string Value { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Configuration {
+    public interface IConfiguration {
+        IConfigurationProvider CreateProvider();
+    }
+}

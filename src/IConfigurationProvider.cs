@@ -1,0 +1,7 @@
+namespace Configuration {
+    public interface IConfigurationProvider {
+        IAppSetting GetAppSetting(string key);
+
+        IConnectionString GetConnectionString(string name);
+    }
+}

@@ -1,0 +1,4 @@
+namespace Configuration {
+    public interface IFluentExtension {
+    }
+}
