@@ -7,16 +7,20 @@ namespace Configuration.Sdk {
         private readonly IConfigurationProvider configProvider;
 
         public NetworkConfigurationProvider(Uri configurationUri) {
-            // The download happens once, in the constructor; later lookups read only the temp file
+            // The download happens once, in the constructor; later lookups read only the download
             // and never see remote changes.
             var tmp = Path.GetTempFileName();
 
-            using (var wc = new WebClient()) {
-                // A failed download throws here, so no provider instance is created.
-                wc.DownloadFile(configurationUri, tmp);
-            }
+            try {
+                using (var wc = new WebClient()) {
+                    // A failed download throws here, so no provider instance is created.
+                    wc.DownloadFile(configurationUri, tmp);
+                }
 
-            configProvider = new FileConfigurationProvider(tmp);
+                configProvider = new FileConfigurationProvider(tmp);
+            } finally {
+                File.Delete(tmp);
+            }
         }
 
         public virtual IAppSetting GetAppSetting(string key) {
