@@ -16,13 +16,11 @@ namespace Configuration.Sdk {
         }
 
         public IAppSetting GetAppSetting(string key) {
-            var appSetting = configurationProvider.GetAppSetting(key);
-            return appSetting;
+            return configurationProvider.GetAppSetting(key);
         }
 
         public IConnectionString GetConnectionString(string name) {
-            var connectionString = configurationProvider.GetConnectionString(name);
-            return connectionString;
+            return configurationProvider.GetConnectionString(name);
         }
     }
 }
