@@ -4,7 +4,7 @@ namespace Configuration.Sdk {
     using System.Net;
 
     public class NetworkConfigurationProvider : IConfigurationProvider, IFluentExtension {
-        private readonly IConfigurationProvider configProvider;
+        private readonly IConfigurationProvider configurationProvider;
 
         public NetworkConfigurationProvider(Uri configurationUri) {
             // The download happens once, in the constructor; later lookups read only the download
@@ -17,18 +17,18 @@ namespace Configuration.Sdk {
                     wc.DownloadFile(configurationUri, tmp);
                 }
 
-                configProvider = new FileConfigurationProvider(tmp);
+                configurationProvider = new FileConfigurationProvider(tmp);
             } finally {
                 File.Delete(tmp);
             }
         }
 
         public virtual IAppSetting GetAppSetting(string key) {
-            return configProvider.GetAppSetting(key);
+            return configurationProvider.GetAppSetting(key);
         }
 
         public virtual IConnectionString GetConnectionString(string name) {
-            return configProvider.GetConnectionString(name);
+            return configurationProvider.GetConnectionString(name);
         }
     }
 }
